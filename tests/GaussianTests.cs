@@ -7,11 +7,10 @@ using Xunit;
 public class GaussianTests
 {
     // A trace of zeros with a 1 at index 50: its smoothed form is the kernel itself.
-    private static double[] Smooth(ISmoothSlider filter, int length = 100)
+    private static double[] Smooth(ISmoothSlider filter)
     {
-        double[] input = new double[length];
-        if (length > 50)
-            input[50] = 1;
+        double[] input = new double[100];
+        input[50] = 1;
         double[] output = null;
         filter.Smooth(ref input, ref output);
         return output;
