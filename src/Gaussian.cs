@@ -31,11 +31,9 @@ namespace SmoothGaussian
 
             //Code to calculate the window function
             int WindowWidth;
-            int WindowWidthFloor;
             double Sigma;
             double k;
             double e;
-            double PI;
             double[] WindowArray;
 
             double[] temp = new double[InputTrace.GetLength(0)];
@@ -62,7 +60,6 @@ namespace SmoothGaussian
             //Common constants used in gaussian formula
             k = 1 / Math.Sqrt(2 * Math.PI * Sigma * Sigma);
             e = Math.Exp(1);
-            PI = Math.PI;
 
             try
             {
